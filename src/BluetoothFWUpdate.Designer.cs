@@ -31,6 +31,7 @@ namespace BluetoothUpdater
             this.progressBar = new System.Windows.Forms.ProgressBar();
             this.lblPacket = new System.Windows.Forms.Label();
             this.Bgw_SendFirmware = new System.ComponentModel.BackgroundWorker();
+            this.btCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // progressBar
@@ -55,12 +56,22 @@ namespace BluetoothUpdater
             this.Bgw_SendFirmware.DoWork += new System.ComponentModel.DoWorkEventHandler(this.Bgw_SendFirmware_DoWork);
             this.Bgw_SendFirmware.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.Bgw_SendFirmware_RunWorkerCompleted);
             // 
+            // btCancel
+            // 
+            this.btCancel.Location = new System.Drawing.Point(165, 56);
+            this.btCancel.Name = "btCancel";
+            this.btCancel.Size = new System.Drawing.Size(75, 23);
+            this.btCancel.TabIndex = 3;
+            this.btCancel.Text = "Cancel";
+            this.btCancel.Click += new System.EventHandler(this.BtCancel_Click);
+            // 
             // BluetoothFWUpdate
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(406, 70);
+            this.ClientSize = new System.Drawing.Size(406, 91);
             this.ControlBox = false;
+            this.Controls.Add(this.btCancel);
             this.Controls.Add(this.lblPacket);
             this.Controls.Add(this.progressBar);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
@@ -77,5 +88,6 @@ namespace BluetoothUpdater
         private System.Windows.Forms.ProgressBar progressBar;
         private System.Windows.Forms.Label lblPacket;
         private System.ComponentModel.BackgroundWorker Bgw_SendFirmware;
+        private System.Windows.Forms.Button btCancel;
     }
 }
