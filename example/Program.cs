@@ -9,14 +9,16 @@ namespace Example
         [STAThread]
         static void Main(string[] args)
         {
-            var dialog = new BluetoothFWUpdate(args[0], args[1]);
-            if (dialog.IsDisposed)
+            try
             {
-                Console.WriteLine($"Port {args[1]} could not be opened.");
-                return;
+                var dialog = new BluetoothFWUpdate(args[0], args[1]);
+                Console.WriteLine(dialog.ShowDialog());
+                Console.Write(dialog.receivedString);
             }
-            Console.WriteLine(dialog.ShowDialog());
-            Console.Write(dialog.receivedString);
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
+            }
         }
     }
 }

@@ -31,6 +31,7 @@ namespace BluetoothUpdater
             {
                 _yModem?.Dispose();
                 Close();
+                throw;
             }
         }
         #endregion
@@ -38,7 +39,6 @@ namespace BluetoothUpdater
         private void BT31FWUpdate_Load(object sender, EventArgs e)
         {
             Text = $"Bluetooth firmware update: {_path}";
-            // Stays null if the YModem constructor threw; the worker is then never started.
             if (null != _yModem)
             {
                 Bgw_SendFirmware.RunWorkerAsync();
@@ -53,6 +53,7 @@ namespace BluetoothUpdater
             {
                 if (_yModem.sendBinaryFile(_path))
                 {
+                    e.Result = true;
                     break;
                 }
                 Console.WriteLine("Retry");
@@ -64,10 +65,10 @@ namespace BluetoothUpdater
 
         private void Bgw_SendFirmware_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            DialogResult = DialogResult.OK;
+            DialogResult = e.Error == null && e.Result is true ? DialogResult.OK : DialogResult.Abort;
             _yModem.Dispose();
             Close();
-            MessageBox.Show("Bluetooth Firmware Updated.");
+            MessageBox.Show(DialogResult == DialogResult.OK ? "Bluetooth Firmware Updated." : "Bluetooth Firmware Update failed.");
         }
         private void RefreshProgressBar(int curpos, int max)
         {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using AFXLibs.YModem;
 using Xunit;
 
 namespace BluetoothUpdater.Tests
@@ -15,7 +14,7 @@ namespace BluetoothUpdater.Tests
         private string Port => _work + "/tty";
         private string Firmware => _work + "/firmware.bin";
 
-        // Starts what makes the pseudo-terminal Port, and waits for it.
+        // Starts the device at Port, and waits for it.
         private Process Start(string file, string arguments)
         {
             Process process = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false });
@@ -51,9 +50,9 @@ namespace BluetoothUpdater.Tests
         }
 
         [Fact]
-        public void PortThatDoesNotExistClosesTheDialog()
+        public void PortThatDoesNotExistThrows()
         {
-            Assert.True(new BluetoothFWUpdate(Firmware, Port).IsDisposed);
+            Assert.ThrowsAny<IOException>(() => new BluetoothFWUpdate(Firmware, Port));
         }
 
         [Fact]
@@ -66,19 +65,21 @@ namespace BluetoothUpdater.Tests
                 dialog.Shown += (s, e) => ((Button)dialog.Controls["btCancel"]).PerformClick();
                 Assert.Equal(DialogResult.Cancel, Show(dialog));
                 silent.Kill();
+                // Lets the worker's pending read end.
+                Thread.Sleep(500);
             }
         }
 
         [Fact]
-        public void ReceiverThatCancelsFailsTheTransfer()
+        public void ReceiverThatCancelsFailsTheUpdate()
         {
             File.WriteAllBytes(Firmware, new byte[10]);
             // Answers 'C', reads block 0, cancels, and stays: only the cancel ends it in time.
-            using (Start("socat", $"PTY,link={Port},raw,echo=0,wait-slave \"SYSTEM:printf C; head -c 133 >/dev/null; printf \u0018\u0018; sleep 6\""))
-            using (var yModem = new YModem(Port, s => { }))
+            using (Start("socat", $"PTY,link={Port},raw,echo=0,wait-slave \"SYSTEM:printf C; head -c 133 >/dev/null; printf \u0018\u0018\u0018; sleep 6\""))
+            using (var dialog = new BluetoothFWUpdate(Firmware, Port))
             {
                 Stopwatch watch = Stopwatch.StartNew();
-                Assert.False(yModem.sendBinaryFile(Firmware));
+                Assert.Equal(DialogResult.Abort, Show(dialog));
                 Assert.True(watch.ElapsedMilliseconds < 5000);
             }
         }
